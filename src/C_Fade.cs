@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Fades the first child's Image to opaque, then optionally shows an ad and loads a scene. The

@@ -40,7 +40,7 @@ public class C_Game10 : MonoBehaviour
     {
         // On the easy level a larger minDistance is set on every draggable item, boxes and
         // key/pillow alike, so placement is more forgiving.
-        if (C_PropertyController._level == C_Enums.Level.Easy)
+        if (C_PropertyController._level == C_Enums.HardLevel.Easy)
         {
             foreach (C_ItemInteractive obj in _items)
             {
@@ -63,7 +63,7 @@ public class C_Game10 : MonoBehaviour
         {
             for (int i = 0; i < _persons.Count; i++)
             {
-                if (_persons[i].pers == C_Enums.Person.peppa && _persons[i].gameObject.activeSelf)
+                if (_persons[i].pers == C_Enums.Person.Peppa && _persons[i].gameObject.activeSelf)
                 {
                     StartCoroutine(_persons[i].f_ArrowActive());
                 }
@@ -75,7 +75,7 @@ public class C_Game10 : MonoBehaviour
         {
             for (int i = 0; i < _persons.Count; i++)
             {
-                if (_persons[i].pers == C_Enums.Person.peppa && _persons[i].gameObject.activeSelf)
+                if (_persons[i].pers == C_Enums.Person.Peppa && _persons[i].gameObject.activeSelf)
                 {
                     StartCoroutine(_persons[i].f_HandActive());
                 }
@@ -92,7 +92,7 @@ public class C_Game10 : MonoBehaviour
             {
                 for (int j = 0; j < _persons.Count; j++)
                 {
-                    if (_persons[j].pers == C_Enums.Person.peppa && _persons[j].gameObject.activeSelf)
+                    if (_persons[j].pers == C_Enums.Person.Peppa && _persons[j].gameObject.activeSelf)
                     {
                         StartCoroutine(_persons[j].f_BadCoroutine());
                     }

@@ -25,7 +25,7 @@ public class C_Game11 : MonoBehaviour
     {
         // On hard the items get minDistance 30, so a dropped item must land closer to its place to
         // count.
-        if (C_PropertyController._level == C_Enums.PropLevel.hard)
+        if (C_PropertyController._level == C_Enums.HardLevel.Hard)
         {
             foreach (var it in _items)
             {

@@ -31,7 +31,7 @@ public class C_Game12 : MonoBehaviour
     void Awake()
     {
         _currentPersID = 0;
-        if (C_PropertyController._level == C_Enums.PropLevel.hard)
+        if (C_PropertyController._level == C_Enums.HardLevel.Hard)
         {
             foreach (var it in _items)
             {

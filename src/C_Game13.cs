@@ -46,11 +46,11 @@ public class C_Game13 : MonoBehaviour
         C_LanguageController.f_SetLang(C_LanguageController.f_GetLang2());
         _currentPersID = 0;
 
-        if (C_PropertyController._level == C_Enums.Levels.first)
+        if (C_PropertyController._level == C_Enums.HardLevel.Easy)
         {
             foreach (var item in _items)
             {
-                // On the first level every item gets a minDistance of 30.
+                // On Easy every item gets a minDistance of 30.
                 item.minDistance = 30;
             }
         }

@@ -26,11 +26,11 @@ public class C_Game2 : MonoBehaviour
 
     private void Start()
     {
-        if (C_PropertyController._level == C_Enums.Levels.first)
+        if (C_PropertyController._level == C_Enums.HardLevel.Easy)
         {
             foreach (var item in _items)
             {
-                // On the first level every item gets a minDistance of 30.
+                // On Easy every item gets a minDistance of 30.
                 item.minDistance = 30;
             }
         }

@@ -23,7 +23,7 @@ public class C_Game3 : MonoBehaviour
     {
         C_LanguageController.f_SetLang(C_LanguageController.f_GetLang2());
 
-        if (C_PropertyController._level == C_Enums.Quests.science)
+        if (C_PropertyController._level == C_Enums.HardLevel.Easy)
         {
             foreach (var i in _items)
             {
@@ -35,7 +35,7 @@ public class C_Game3 : MonoBehaviour
         {
             for (int i = 0; i < _persons.Count; i++)
             {
-                if (_persons[i].pers == C_Enums.Persons.Peppa && _persons[i].gameObject.activeSelf)
+                if (_persons[i].pers == C_Enums.Person.Peppa && _persons[i].gameObject.activeSelf)
                     StartCoroutine(_persons[i].f_ArrowActive());
             }
             return;
@@ -45,7 +45,7 @@ public class C_Game3 : MonoBehaviour
         {
             for (int i = 0; i < _persons.Count; i++)
             {
-                if (_persons[i].pers == C_Enums.Persons.Peppa && _persons[i].gameObject.activeSelf)
+                if (_persons[i].pers == C_Enums.Person.Peppa && _persons[i].gameObject.activeSelf)
                     StartCoroutine(_persons[i].f_HandActive());
             }
             return;
@@ -58,7 +58,7 @@ public class C_Game3 : MonoBehaviour
             {
                 for (int j = 0; j < _persons.Count; j++)
                 {
-                    if (_persons[j].pers == C_Enums.Persons.Peppa && _persons[j].gameObject.activeSelf)
+                    if (_persons[j].pers == C_Enums.Person.Peppa && _persons[j].gameObject.activeSelf)
                         StartCoroutine(_persons[j].f_BadCoroutine());
                 }
                 return;

@@ -19,7 +19,7 @@ public class C_Game4 : MonoBehaviour
 
     private void Start()
     {
-        if (C_PropertyController._level == C_Enums.Quests.science)
+        if (C_PropertyController._level == C_Enums.HardLevel.Easy)
         {
             foreach (var i in _items)
             {
@@ -31,7 +31,7 @@ public class C_Game4 : MonoBehaviour
         {
             for (int i = 0; i < _persons.Count; i++)
             {
-                if (_persons[i].pers == C_Enums.Persons.Peppa && _persons[i].gameObject.activeSelf)
+                if (_persons[i].pers == C_Enums.Person.Peppa && _persons[i].gameObject.activeSelf)
                     StartCoroutine(_persons[i].f_ArrowActive());
             }
             return;
@@ -41,7 +41,7 @@ public class C_Game4 : MonoBehaviour
         {
             for (int i = 0; i < _persons.Count; i++)
             {
-                if (_persons[i].pers == C_Enums.Persons.Peppa && _persons[i].gameObject.activeSelf)
+                if (_persons[i].pers == C_Enums.Person.Peppa && _persons[i].gameObject.activeSelf)
                     StartCoroutine(_persons[i].f_HandActive());
             }
             return;
@@ -54,7 +54,7 @@ public class C_Game4 : MonoBehaviour
             {
                 for (int j = 0; j < _persons.Count; j++)
                 {
-                    if (_persons[j].pers == C_Enums.Persons.Peppa && _persons[j].gameObject.activeSelf)
+                    if (_persons[j].pers == C_Enums.Person.Peppa && _persons[j].gameObject.activeSelf)
                         StartCoroutine(_persons[j].f_BadCoroutine());
                 }
                 return;

@@ -34,7 +34,7 @@ public class C_Game5 : MonoBehaviour
         _currentPersID = 0;
        
         // On Easy every item gets a minDistance of 30, applied before any handler can run.
-        if (C_PropertyController._level == C_Enums.LevelDif.Easy)
+        if (C_PropertyController._level == C_Enums.HardLevel.Easy)
         {
             foreach (var item in _items)
             {
@@ -373,7 +373,7 @@ public class C_Game5 : MonoBehaviour
     IEnumerator f_Wait()
     {
         yield return new WaitForSeconds(0.2f);
-        _persons[4].f_Run(new Vector3(1f, 2.61f, 0));
+        _persons[4].f_Run(new Vector3(1f, 2.61f, 0), 1f);
     }
 
     /// <summary>

@@ -23,7 +23,7 @@ public class C_Game6 : MonoBehaviour
     private void Start()
     {
         _currentPersID = 0;
-        if (C_PropertyController._level == C_Enums.LevelDif.Easy)
+        if (C_PropertyController._level == C_Enums.HardLevel.Easy)
         {
             foreach (var item in _items)
             {

@@ -27,7 +27,7 @@ public class C_Game7 : MonoBehaviour
         _currentPersID = 0;
         // On the easy level every item gets the same minDistance of 30; the same rule is repeated
         // in the other levels.
-        if(C_PropertyController._level == C_Enums.Levels.easy)
+        if(C_PropertyController._level == C_Enums.HardLevel.Easy)
         {
             foreach (C_ItemInteractive item in _items)
             {
@@ -41,7 +41,7 @@ public class C_Game7 : MonoBehaviour
         {
             for (int i = 0; i < _persons.Count; i++)
             {
-                if(_persons[i].pers == C_Enums.Persons.george && _persons[i].gameObject.activeSelf)
+                if(_persons[i].pers == C_Enums.Person.George && _persons[i].gameObject.activeSelf)
                 {
                     StartCoroutine(_persons[i].f_ArrowActive());
                 }
@@ -52,7 +52,7 @@ public class C_Game7 : MonoBehaviour
         {
             for (int i = 0; i < _persons.Count; i++)
             {
-                if(_persons[i].pers == C_Enums.Persons.george && _persons[i].gameObject.activeSelf)
+                if(_persons[i].pers == C_Enums.Person.George && _persons[i].gameObject.activeSelf)
                 {
                     StartCoroutine(_persons[i].f_HandActive());
                 }
@@ -69,7 +69,7 @@ public class C_Game7 : MonoBehaviour
             {
                 for (int j = 0; j < _persons.Count; j++)
                 {
-                    if(_persons[j].pers == C_Enums.Persons.george && _persons[j].gameObject.activeSelf)
+                    if(_persons[j].pers == C_Enums.Person.George && _persons[j].gameObject.activeSelf)
                     {
                         StartCoroutine(_persons[j].f_BadCoroutine());
                     }

@@ -21,7 +21,7 @@ public class C_Game8 : MonoBehaviour
     private int count;
     void Start()
     {
-        if(C_PropertyController._level == C_Enums.Levels.easy)
+        if(C_PropertyController._level == C_Enums.HardLevel.Easy)
         {
             foreach (C_ItemInteractive item in _items)
             {
@@ -33,7 +33,7 @@ public class C_Game8 : MonoBehaviour
         {
             for (int i = 0; i < _persons.Count; i++)
             {
-                if(_persons[i].pers == C_Enums.Persons.george && _persons[i].gameObject.activeSelf)
+                if(_persons[i].pers == C_Enums.Person.George && _persons[i].gameObject.activeSelf)
                 {
                     StartCoroutine(_persons[i].f_ArrowActive());
                 }
@@ -48,7 +48,7 @@ public class C_Game8 : MonoBehaviour
             {
                 for (int j = 0; j < _persons.Count; j++)
                 {
-                    if(_persons[j].pers == C_Enums.Persons.george && _persons[j].gameObject.activeSelf)
+                    if(_persons[j].pers == C_Enums.Person.George && _persons[j].gameObject.activeSelf)
                     {
                         StartCoroutine(_persons[j].f_BadCoroutine());
                     }

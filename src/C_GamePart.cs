@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Spine.Unity;
 
 public class C_GamePart : MonoBehaviour
 {

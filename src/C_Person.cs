@@ -232,7 +232,7 @@ public class C_Person : MonoBehaviour
     /// </summary>
     private void f_CheckAnimations(C_Enums.Person pers, string nextState)
     {
-        if(pers == C_Enums.Person.mother)
+        if(pers == C_Enums.Person.Mom)
         {
             for (int a = 0; a < _animations.Length; a++)
             {
@@ -355,7 +355,13 @@ public class C_Person : MonoBehaviour
 
     public IEnumerator f_SomethingIsMissing(Action a = null)
     {
-        yield return null;
+        C_GameManager.instance.isReady = false;
+        f_PlayAnimation(C_Enums.Animations.talkNorm);
+        C_AudioController.Instance.f_PeppaSomethingIsMissing();
+        yield return new WaitForSeconds(C_AudioController.Instance._activePlayer.clip.length);
+        f_PlayAnimation(C_Enums.Animations.idleNorm);
+        C_GameManager.instance.isReady = true;
+        if (a != null) a();
     }
 
     /// <summary>

@@ -1,0 +1,4 @@
+public class Languages
+{
+    public enum Language {English, Russian, Spanish, Portuguese, Italian};
+}
