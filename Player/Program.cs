@@ -43,7 +43,7 @@ public static class Program
     }
 
     /// <summary>Runs one command; true ends the run.</summary>
-    static bool Run(string[] w)
+    public static bool Run(string[] w)
     {
         switch (w[0])
         {

@@ -40,6 +40,19 @@ static class Play
         Faults();
     }
 
+    /// <summary>Runs Player commands, one a line.</summary>
+    public static void Do(string script)
+    {
+        foreach (string line in script.Split('\n'))
+        {
+            string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            if (w.Length > 0)
+            {
+                Program.Run(w);
+            }
+        }
+    }
+
     public static void Faults()
     {
         Assert.DoesNotContain(Host.Lines, l => l.StartsWith("exception") || l.StartsWith("error"));
