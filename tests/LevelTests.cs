@@ -38,4 +38,69 @@ public class LevelTests
         Assert.True(Play.Saw("sound Sounds/Fx/l1_open"));
         Finish();
     }
+
+    [Fact]
+    public void Game2()
+    {
+        Play.Start("Game2");
+        Play.Do(@"wait 1.6
+            click WateringCan
+            send Peppa f_EndAnimation
+            wait 0.5
+            drag WateringCan 2 -1
+            wait 3
+            send Peppa f_EndAnimation
+            send CactusBloom f_Deactivate
+            click Key
+            wait 1.1
+            click Key
+            wait 1.1
+            drag Key 5 0");
+        Finish();
+        Assert.True(Play.Saw("anim CactusBloom enabled") && Play.Saw("sound Sounds/Fx/l3_door"));
+    }
+
+    [Fact]
+    public void Game3()
+    {
+        Play.Start("Game3");
+        Play.Do(@"wait 1.6
+            click Thing1
+            wait 1.1
+            click Thing1
+            click Thing2
+            wait 1.1
+            click Thing2
+            click Thing3
+            wait 1.1
+            click Thing3
+            wait 0.5
+            drag Thing2 0 0
+            wait 1.1
+            drag Thing3 3 0
+            wait 1.1
+            click Door
+            wait 1.1
+            drag Thing1 -3 0");
+        Assert.True(Play.Saw("play peppaPlayer Voice/3lp_final_en/3lp_final_en/hp-22 volume 1"));
+        Finish();
+    }
+
+    [Fact]
+    public void Game4()
+    {
+        Play.Start("Game4");
+        Play.Do(@"wait 1.6
+            click Hanger
+            wait 1.1
+            click Hanger
+            wait 0.5
+            drag Hanger 1 2
+            wait 1.1
+            send George f_EndAnimation
+            wait 4.5
+            send George f_EndAnimation");
+        Assert.True(Play.Saw("sound Sounds/Fx/l4_lock") && Play.Saw("sound Sounds/Fx/l4_door"));
+        Finish();
+    }
 }
