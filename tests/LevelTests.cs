@@ -103,4 +103,237 @@ public class LevelTests
         Assert.True(Play.Saw("sound Sounds/Fx/l4_lock") && Play.Saw("sound Sounds/Fx/l4_door"));
         Finish();
     }
+
+    [Fact]
+    public void Game5()
+    {
+        Play.Start("Game5");
+        Play.Do(@"wait 1.6
+            click Chair1Item
+            wait 1.1
+            click Chair1Item
+            wait 0.5
+            drag Chair1Item 1 -1
+            wait 2
+            send PeppaChair f_EndAnimation
+            wait 1.6
+            click Cupboard
+            wait 2.7
+            click Clothes1
+            click Box
+            wait 1.1
+            click GateKey
+            wait 1.1
+            click GateKey
+            send PeppaCupboard f_EndAnimation
+            wait 1.5
+            drag GateKey 6 0
+            wait 1.1
+            send George f_EndAnimation");
+        Finish();
+        Assert.True(Play.Saw("sound Sounds/Fx/l5_cupboard") && Play.Saw("sound Sounds/Fx/l5_gate"));
+    }
+
+    [Fact]
+    public void Game6()
+    {
+        Play.Start("Game6");
+        Play.Do(@"wait 1.7
+            click Paper
+            wait 1.1
+            click Paper
+            wait 1.1
+            drag Paper 4 -1.48
+            wait 2.2
+            click PaperSpot
+            wait 2.8
+            click Pen
+            wait 1.1
+            click Pen
+            wait 0.5
+            drag Pen 5 1
+            wait 2.2
+            send PeppaPen f_EndAnimation
+            wait 1.2
+            click Key
+            wait 1.1
+            click Key
+            wait 0.5
+            drag Key 5 0.5
+            wait 2.2
+            send George f_EndAnimation");
+        Finish();
+        Assert.True(Play.Saw("sound Sounds/Fx/l6_key") && Play.Saw("sound Sounds/Fx/l6_door"));
+    }
+
+    [Fact]
+    public void Game7()
+    {
+        Play.Start("Game7");
+        Play.Do(@"wait 1.6
+            click Drawer
+            wait 1
+            click Food
+            wait 1.1
+            click Food
+            wait 0.5
+            drag Food 3 1
+            wait 1.1
+            send Peppa f_EndAnimation
+            wait 1.1
+            click Door");
+        Finish();
+        Assert.True(Play.Saw("anim Parrot set eat") && Play.Saw("sound Sounds/Fx/l7_door"));
+    }
+
+    [Fact]
+    public void Game8()
+    {
+        Play.Start("Game8");
+        Play.Do(@"wait 1.2
+            drag Junk1 6 -2
+            wait 1.1
+            drag Junk2 6 -2
+            wait 1.1
+            drag Junk3 6 -2
+            wait 1.1
+            drag Junk4 6 -2
+            wait 2.2
+            click Door");
+        Finish();
+        Assert.Equal(4, Host.Lines.FindAll(l => l.StartsWith("sound Sounds/Fx/l8_clean_0")).Count);
+    }
+
+    [Fact]
+    public void Game9()
+    {
+        Play.Start("Game9");
+        Play.Do(@"wait 1.6
+            drag Ladder 2 0
+            wait 1.2
+            click Ladder
+            wait 0.6
+            send GeorgeClimb f_EndAnimation
+            click Hatch
+            send GeorgeTop f_EndAnimation
+            click AtticDoor
+            wait 3
+            send GeorgeOut f_EndAnimation");
+        Finish();
+        Assert.True(Play.Saw("sound Sounds/Fx/l9_stairs1") && Play.Saw("sound Sounds/Fx/l9_stairs2"));
+    }
+
+    [Fact]
+    public void Game10()
+    {
+        Play.Start("Game10");
+        Play.Do(@"wait 1.2
+            click Box9
+            wait 1.1
+            click Box9
+            wait 0.5
+            drag Box9 0 1
+            wait 1.1
+            click Box5
+            wait 1.1
+            click Box5
+            wait 0.5
+            drag Box5 0 0
+            wait 1.1
+            click Box1
+            wait 1.1
+            click Box1
+            wait 0.5
+            drag Box1 0 -1
+            wait 2.3
+            click George
+            send George f_EndAnimation
+            wait 0.1
+            click Key
+            send GeorgeKey f_EndAnimation
+            wait 2.5
+            click Pillow
+            wait 1.1
+            click Pillow
+            wait 0.5
+            drag Pillow 1 -2
+            wait 1.1
+            send GeorgeTower f_EndAnimation
+            wait 1
+            drag Key 6 0
+            wait 1.1
+            send GeorgeDoor f_EndAnimation");
+        Finish();
+        Assert.True(Play.Saw("sound Sounds/Fx/l10_key") && Play.Saw("sound Sounds/Fx/l10_door"));
+    }
+
+    [Fact]
+    public void Game11()
+    {
+        Play.Start("Game11");
+        Play.Do(@"wait 1.6
+            click Mirror
+            send Peppa f_EndAnimation
+            click Rag
+            wait 1.1
+            click Rag
+            wait 0.5
+            drag Rag 1 1
+            wait 1.1
+            click Door");
+        Finish();
+        Assert.True(Play.Saw("sound Sounds/Fx/l11_mirror_clean") && Play.Saw("sound Sounds/Fx/l11_door"));
+    }
+
+    [Fact]
+    public void Game12()
+    {
+        Play.Start("Game12");
+        Play.Do(@"wait 0.1
+            click Corner
+            wait 2.3
+            click Broom
+            wait 1.1
+            click Broom
+            wait 0.5
+            drag Broom 3 0
+            wait 2.2
+            send PeppaBroom f_EndAnimation
+            wait 2.6
+            click Door");
+        Finish();
+        Assert.True(Play.Saw("anim PeppaBroom play cobwebremove") && Play.Saw("sound Sounds/Fx/l12_web"));
+    }
+
+    [Fact]
+    public void Game13EndsTheGameInTheLivingRoom()
+    {
+        Play.Start("Game13");
+        Play.Do(@"wait 2.7
+            click Leaf1
+            click Leaf2
+            click Leaf3
+            wait 4.5
+            click Stone
+            wait 1.1
+            click Stone
+            wait 0.5
+            click Bark
+            wait 1.2
+            drag Stone 4 1
+            wait 1.6
+            click ChestKey
+            wait 1.1
+            click ChestKey
+            wait 0.5
+            send George f_EndAnimation
+            drag ChestKey 5 -1
+            wait 1.1
+            send PeppaTree f_EndAnimation
+            send Chest f_Deactive");
+        Play.Until("LivingRoom", 10);
+        Host.Run(1.2f);
+        Assert.True(Play.Saw("play motherPlayer Voice/3lp_final_en/3lp_final_en/m-1 volume 1"));
+        Assert.True(Play.Saw("sound Sounds/Fx/l13_open") && Play.Saw("play otherPlayer Sounds/l13_bark volume 1"));
+    }
 }
