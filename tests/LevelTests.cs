@@ -4,11 +4,11 @@ using Xunit;
 /// <summary>Jobs 8 to 20: each level played from its opening line to its end, as a player does it from the Player.</summary>
 public class LevelTests
 {
-    /// <summary>The level fades to the map, having asked it to build the path to the next level.</summary>
-    static void Finish()
+    /// <summary>The level fades to the map, having asked it to build the path to the next level unless that is open.</summary>
+    static void Finish(bool path = true)
     {
         Play.Until("Map", 20);
-        Assert.True(Play.Saw("prefs PathBuild = 1"));
+        Assert.Equal(path, Play.Saw("prefs PathBuild = 1"));
     }
 
     [Fact]
@@ -268,9 +268,9 @@ public class LevelTests
     }
 
     [Fact]
-    public void Game11()
+    public void Game11WithGame12AlreadyOpen()
     {
-        Play.Start("Game11");
+        Play.Start("Game11", "en", ("Game12", 1));
         Play.Do(@"wait 1.6
             click Mirror
             send Peppa f_EndAnimation
@@ -281,7 +281,7 @@ public class LevelTests
             drag Rag 1 1
             wait 1.1
             click Door");
-        Finish();
+        Finish(false);
         Assert.True(Play.Saw("sound Sounds/Fx/l11_mirror_clean") && Play.Saw("sound Sounds/Fx/l11_door"));
     }
 

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules the levels rest on: hints, the inventory, drops, difficulty, locked doors, Escape, the path rule.</summary>
+/// <summary>The rules the levels rest on: hints, the inventory, drops, difficulty, locked doors, Escape.</summary>
 public class RuleTests
 {
     static string Voice(string clip)
@@ -94,23 +94,5 @@ public class RuleTests
         Play.Start("Game7");
         Host.Key(KeyCode.Escape);
         Play.Until("Map", 2);
-    }
-
-    [Fact]
-    public void NoPathIsBuiltWhenTheNextLevelIsAlreadyOpen()
-    {
-        Play.Start("Game11", "en", ("Game12", 1));
-        Play.Do(@"wait 1.6
-            click Mirror
-            send Peppa f_EndAnimation
-            click Rag
-            wait 1.1
-            click Rag
-            wait 0.5
-            drag Rag 1 1
-            wait 1.1
-            click Door");
-        Play.Until("Map", 10);
-        Assert.False(Play.Saw("prefs PathBuild = 1"));
     }
 }

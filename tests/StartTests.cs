@@ -101,6 +101,9 @@ public class StartTests
         Assert.True(Play.Saw("play buttonPlayer Sounds/Fx/button volume 1"));
         Assert.True(Play.Saw("play peppaPlayer Voice/3lp_final_pt/3lp_final_pt/hp-48 volume 1"));
         Assert.Same(Host.Find<AudioSource>("peppaPlayer"), C_AudioController.Instance._activePlayer);
+        C_AudioController.Instance.f_Stop();
+        Assert.False(Host.Find<AudioSource>("peppaPlayer").isPlaying);
+        Assert.True(Host.Find<AudioSource>("buttonPlayer").isPlaying);
     }
 
     [Fact]

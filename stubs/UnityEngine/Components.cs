@@ -15,14 +15,17 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
+        public bool isPlaying;
 
         public void Play()
         {
+            isPlaying = true;
             Host.Log(string.Format(CultureInfo.InvariantCulture, "play {0} {1} volume {2}", name, clip == null ? "(none)" : clip.name, volume));
         }
 
         public void Stop()
         {
+            isPlaying = false;
         }
 
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position)

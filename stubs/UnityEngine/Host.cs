@@ -136,10 +136,10 @@ namespace UnityEngine
             return go == null ? default(T) : go.GetComponent<T>();
         }
 
-        /// <summary>The active objects that take clicks: an enabled collider, or a place in the UI.</summary>
+        /// <summary>The active objects that take clicks: those with an enabled collider.</summary>
         public static IEnumerable<GameObject> Clickable()
         {
-            return objects.Where(o => o.activeInHierarchy && (o.GetComponent<Collider>() != null && o.GetComponent<Collider>().enabled || IsUI(o) && o.GetComponent<Canvas>() == null));
+            return objects.Where(o => o.activeInHierarchy && o.GetComponent<Collider>() != null && o.GetComponent<Collider>().enabled);
         }
 
         static bool IsUI(GameObject go)
@@ -370,7 +370,7 @@ namespace UnityEngine
                             f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
                         }
                         else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)
-                            || f.FieldType.IsClass && f.FieldType.IsSerializable && !typeof(Object).IsAssignableFrom(f.FieldType) && f.FieldType != typeof(string) && !typeof(Delegate).IsAssignableFrom(f.FieldType))
+                            || f.FieldType.IsClass && f.FieldType.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(f.FieldType) && f.FieldType != typeof(string) && !typeof(Delegate).IsAssignableFrom(f.FieldType))
                         {
                             f.SetValue(c, Activator.CreateInstance(f.FieldType));
                         }
@@ -534,7 +534,12 @@ namespace UnityEngine
                 }
                 else if (typeof(Component).IsAssignableFrom(t))
                 {
-                    value = Find(arg).components.FirstOrDefault(t.IsInstanceOfType);
+                    GameObject go = Find(arg);
+                    if (go == null)
+                    {
+                        throw new ArgumentException("no object named " + arg);
+                    }
+                    value = go.components.FirstOrDefault(t.IsInstanceOfType);
                 }
                 else if (t == typeof(GameObject))
                 {
