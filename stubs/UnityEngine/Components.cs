@@ -37,8 +37,7 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         bool _enabled = true;
-        public readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        public string played;
+        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
         public new bool enabled
         {
@@ -55,7 +54,6 @@ namespace UnityEngine
 
         public void Play(string state)
         {
-            played = state;
             Host.Log("anim " + name + " play " + state);
         }
 
@@ -66,12 +64,6 @@ namespace UnityEngine
                 Host.Log("anim " + name + " set " + parameter);
             }
             bools[parameter] = value;
-        }
-
-        /// <summary>The state or bool set last, for the host.</summary>
-        public string Current
-        {
-            get { return bools.Where(b => b.Value).Select(b => b.Key).LastOrDefault() ?? played; }
         }
     }
 

@@ -172,12 +172,6 @@ namespace UnityEngine
             set { localPosition = _parent == null ? value : value - _parent.position; }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return localEulerAngles; }
-            set { localEulerAngles = value; }
-        }
-
         public Quaternion rotation
         {
             get { return new Quaternion { eulerAngles = localEulerAngles }; }
