@@ -9,9 +9,9 @@ using UnityEngine;
 public static partial class Scenes
 {
     /// <summary>What every level has beside its controller: camera, input, audio, fade, hint arrow and hand, inventory.</summary>
-    static void Level(MonoBehaviour game, bool hand = true, bool other = false)
+    static Camera Level(MonoBehaviour game, bool hand = true, bool other = false)
     {
-        Camera();
+        Camera camera = Camera();
         EventSystem();
         Audio(other);
         Add<C_GameManager>(Obj("GameManager"));
@@ -34,6 +34,7 @@ public static partial class Scenes
         {
             controller._cells.Add(new C_InventoryCell { _place = Obj("Cell" + (i + 1), -3 + 2 * i, -4, inventory).transform });
         }
+        return camera;
     }
 
     static T Game<T>() where T : MonoBehaviour, new()
@@ -308,13 +309,10 @@ public static partial class Scenes
     static void Game13()
     {
         C_Game13 g = Game<C_Game13>();
-        Level(g, true, true);
-        Camera(3, 0, "Camera2");
-        GameObject second = Host.Find("Camera2");
-        second.SetActive(false);
-        second.GetComponent<Camera>().orthographicSize = 3;
-        g._cameras.Add(Host.Find("Camera").GetComponent<Camera>());
-        g._cameras.Add(second.GetComponent<Camera>());
+        g._cameras.Add(Level(g, true, true));
+        g._cameras.Add(Camera(3, 0, "Camera2"));
+        g._cameras[1].orthographicSize = 3;
+        g._cameras[1].gameObject.SetActive(false);
         GameObject chest = Sprite("Chest", 5, -1, null, true, false);
         Add<Animator>(chest).enabled = false;
         Set(g, "_chest", Add<C_Chest>(chest));
