@@ -3,8 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// The levels' scenes. Each level's controller is made first, so that its Start runs before its persons' Start and
-/// their onStart reaches it. Objects and colliders that a script switches on later start off; items sit where a
-/// drag can reach their place (_objActivate).
+/// their onStart reaches it. Objects and colliders that a script switches on later start off, unless the script
+/// answers a click that comes too early (Game8's and Game11's doors, Game10's key); items sit where a drag can
+/// reach their place (_objActivate).
 /// </summary>
 public static partial class Scenes
 {
@@ -103,6 +104,7 @@ public static partial class Scenes
         g._places.Add(Place("Hook", 3, 3, false));
         g._otherItems.Add(Other("GateLock", 5, 0, false));
         g._door = Door("Gate", 5, 0, false);
+        g._currentPerson = g._persons[0];
     }
 
     // The cactus: water it, take the key it drops, open the door.
@@ -202,7 +204,8 @@ public static partial class Scenes
         Level(g);
         Peppa(g._persons, "Peppa", -4, -2);
         George(g._persons, "George", -6, -2);
-        George(g._persons, "Parrot", 3, 2);
+        // Not George: the level's hints and bad lines go to every active George.
+        Peppa(g._persons, "Parrot", 3, 2);
         g._places.Add(Place("ParrotPerch", 3, 2));
         g._places.Add(Place("Drawer", -1, 0));
         g._items.Add(Item("Food", -1, 0, Spot("Bowl", 3, 1), false));
@@ -220,7 +223,7 @@ public static partial class Scenes
         {
             g._items.Add(Item("Junk" + (i + 1), 1 + i, -1, null));
         }
-        g._door = Door("Door", 5, 0, false);
+        g._door = Door("Door", 5, 0);
     }
 
     // The ladder: drag it under the hatch, George climbs and opens it, the second ladder leads out.
@@ -264,7 +267,7 @@ public static partial class Scenes
             g._items.Add(Item("Box" + (i + 1), -6 + i, 2, stacks[i / 4]));
         }
         Add<Rigidbody>(g._items[11].gameObject);
-        g._items2.Add(Item("Key", 0, 4, Spot("Lock", 6, 0), false));
+        g._items2.Add(Item("Key", 0, 4, Spot("Lock", 6, 0)));
         g._items2.Add(Item("Pillow", 3, 2, Spot("PillowSpot", 1, -2), false));
         g._door = Door("Door", 6, 0);
     }
@@ -284,7 +287,7 @@ public static partial class Scenes
         g._otherItems.Add(Other("Darkness", 0, 0, false));
         g._ray = Obj("Ray", 1, 1, null, false);
         g._dust = Add<Animator>(Obj("Dust", 1, 1, null, false));
-        g._door = Door("Door", 5, 0, false);
+        g._door = Door("Door", 5, 0);
     }
 
     // The cobweb: the spider scares George, a broom clears the web, the door opens.

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -177,6 +178,8 @@ public class LevelTests
             wait 1.1
             click Food
             wait 0.5
+            drag Food -3 1
+            wait 1.1
             drag Food 3 1
             wait 1.1
             send Peppa f_EndAnimation
@@ -184,6 +187,8 @@ public class LevelTests
             click Door");
         Finish();
         Assert.True(Play.Saw("anim Parrot set eat") && Play.Saw("sound Sounds/Fx/l7_door"));
+        Assert.Equal(1, Host.Lines.Count(l => new[] { 5, 6, 7, 8 }.Any(i => l.Contains("/hp-" + i + " "))));
+        Assert.DoesNotContain("anim Parrot set talknorm", Host.Lines);
     }
 
     [Fact]
@@ -226,13 +231,15 @@ public class LevelTests
     [Fact]
     public void Game10()
     {
-        Play.Start("Game10");
+        Play.Start("Game10", "en", Enumerable.Range(1, 10).Select(i => ("Game" + i, 1)).ToArray());
+        C_PropertyController._level = C_Enums.HardLevel.Easy;
+        Host.LoadScene("Game10");
         Play.Do(@"wait 1.2
             click Box9
             wait 1.1
             click Box9
             wait 0.5
-            drag Box9 0 1
+            drag Box9 0 -1
             wait 1.1
             click Box5
             wait 1.1
@@ -244,7 +251,7 @@ public class LevelTests
             wait 1.1
             click Box1
             wait 0.5
-            drag Box1 0 -1
+            drag Box1 0 1
             wait 2.3
             click George
             send George f_EndAnimation
@@ -257,13 +264,15 @@ public class LevelTests
             click Pillow
             wait 0.5
             drag Pillow 1 -2
-            wait 1.1
-            send GeorgeTower f_EndAnimation
+            wait 1.1");
+        Assert.True(Play.Saw("anim GeorgeTower set fromtower"));
+        Play.Do(@"send GeorgeTower f_EndAnimation
             wait 1
             drag Key 6 0
             wait 1.1
             send GeorgeDoor f_EndAnimation");
         Finish();
+        Play.Until("Game11", 8);
         Assert.True(Play.Saw("sound Sounds/Fx/l10_key") && Play.Saw("sound Sounds/Fx/l10_door"));
     }
 

@@ -75,6 +75,20 @@ public class RuleTests
         Play.Faults();
     }
 
+    [Theory]
+    [InlineData("Game1", "Hook", 7)]
+    [InlineData("Game8", "Door", 1.2f)]
+    [InlineData("Game10", "Key", 1.2f)]
+    [InlineData("Game11", "Door", 1.6f)]
+    public void AClickBeforeItsStepSaysSomethingIsMissing(string level, string name, float wait)
+    {
+        Play.Start(level);
+        Host.Run(wait);
+        Host.Click(name);
+        Assert.True(Play.Saw(Voice("hp-22")));
+        Play.Faults();
+    }
+
     [Fact]
     public void ArrowShowsAtItsAnchorWithItsLineWhenThePeriodEnds()
     {
