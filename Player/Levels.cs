@@ -31,7 +31,7 @@ public static partial class Scenes
         GameObject inventory = Obj("Inventory", 0, 0, canvas);
         C_InventoryController controller = Add<C_InventoryController>(inventory);
         Set(controller, "_panel", Obj("InventoryPanel", 0, -4, inventory, false));
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < 5; i++)
         {
             controller._cells.Add(new C_InventoryCell { _place = Obj("Cell" + (i + 1), -3 + 2 * i, -4, inventory).transform });
         }

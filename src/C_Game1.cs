@@ -164,8 +164,8 @@ public class C_Game1 : MonoBehaviour {
                 _places[0].isActive = true;
             }
         };
-        // Dispatch is on _currentPerson, so it must already be set by f_ActiveOtherObj before the
-        // place is clickable.
+        // Dispatch is on _currentPerson: it starts as the scene's first person and f_ActiveOtherObj
+        // changes it.
         _places[0].onMouseDown += () => {
             if(_currentPerson._hasKey && _places[0].isActive) {
                 _currentPerson.f_PlayAnimation(C_Enums.Animations.hook_right);

@@ -39,15 +39,9 @@ public class C_InventoryController : MonoBehaviour
         _items.Add(item);
     }
 
-    /// <summary>
-    /// Frees the item's cell. A second call for the same item frees nothing, so a cell taken since stays busy.
-    /// </summary>
     public void f_RemoveElement(C_ItemInteractive item)
     {
-        if (_items.Remove(item))
-        {
-            _cells[item._inventoryNumber].isBusy = false;
-        }
+        _items.Remove(item);
     }
 
     public void f_InventoryOff()
