@@ -12,9 +12,15 @@ public class C_Fade : MonoBehaviour
     /// roughly half a second or more at low frame rates.
     /// </summary>
     [Range(10, 100)] public float speed;
+    private bool _isFading;
 
+    /// <summary>
+    /// Only the first call fades: later ones, such as Escape held over several frames, are ignored.
+    /// </summary>
     public void f_Start(string LevelName, bool inter = true)
     {
+        if (_isFading) return;
+        _isFading = true;
         transform.gameObject.SetActive(true);
         StartCoroutine(Fade(LevelName, inter));
     }

@@ -259,7 +259,7 @@ public class C_Game1 : MonoBehaviour {
         Debug.Log("true");
     }
     private void Update() {
-        // GetKey is true every frame the key is held, so f_Start may be called repeatedly.
+        // GetKey is true every frame the key is held; C_Fade ignores the repeated f_Start calls.
         if (Input.GetKey(KeyCode.Escape)) {
             _fade.f_Start("Map",true);
         }

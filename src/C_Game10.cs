@@ -1211,6 +1211,11 @@ public class C_Game10 : MonoBehaviour
             for (int i = 4; i < 8; i++)
             {
                 _items[i].isNeedToMove = true;
+
+                if (!_items[i].isClickable)
+                {
+                    _items[i]._hint.enabled = true;
+                }
             }
 
             C_InventoryController.Instance.f_RemoveElement(_items[9]);
@@ -1793,8 +1798,8 @@ public class C_Game10 : MonoBehaviour
 
     private void Update()
     {
-        // GetKey is true on every frame the key is held, so f_Start may be called several times
-        // before the scene changes.
+        // GetKey is true on every frame the key is held; C_Fade ignores the repeated f_Start
+        // calls before the scene changes.
         if (Input.GetKey(KeyCode.Escape))
         {
             _fade.f_Start("Map", true);

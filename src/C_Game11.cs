@@ -232,7 +232,7 @@ public class C_Game11 : MonoBehaviour
     
     void Update()
     {
-        // GetKey is true every frame while held, so f_Start can be called many times in a row.
+        // GetKey is true every frame while held; C_Fade ignores the repeated f_Start calls.
         if (Input.GetKey(KeyCode.Escape))
         {
             _fade.f_Start("Map", true);

@@ -213,10 +213,12 @@ public class C_Game12 : MonoBehaviour
             _items[0]._objActivate.SetActive(false);
             StartCoroutine(f_Wait());
         };
-        // Unlike level 11, this handler has no isReady or isActive check; the door collider is
-        // only enabled once the cobweb is removed.
+        // The door collider is enabled as the cobweb removal starts, so, as in level 11, a click
+        // counts only once input is ready; the first one turns the collider off.
         _door.onMouseDown += () =>
         {
+            if (!C_GameManager.instance.isReady) return;
+            _door.GetComponent<BoxCollider>().enabled = false;
             C_GameManager.instance.isReady = false;
             C_SoundController.f_PlaySound("l12_door", Camera.main.transform.position);
 

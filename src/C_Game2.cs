@@ -275,7 +275,7 @@ public class C_Game2 : MonoBehaviour
 
     private void Update()
     {
-        // GetKey is true on every frame the key is held, so f_Start can be called many times.
+        // GetKey is true on every frame the key is held; C_Fade ignores the repeated calls.
         if (Input.GetKey(KeyCode.Escape))
         {
             _fade.f_Start("Map");

@@ -326,8 +326,8 @@ public class C_Game3 : MonoBehaviour
 
     private void Update()
     {
-        // GetKey is true on every frame the key is held, so f_Start can be called many times
-        // during one press.
+        // GetKey is true on every frame the key is held; C_Fade ignores the repeated f_Start
+        // calls during one press.
         if (Input.GetKey(KeyCode.Escape))
         {
             _fade.f_Start("Map", true);

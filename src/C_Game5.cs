@@ -393,7 +393,7 @@ public class C_Game5 : MonoBehaviour
         StartCoroutine(_persons[3].f_PeppaNowSeeThatInCloset());
     }
     /// <summary>
-    /// GetKey fires every frame while Escape is held, so f_Start("Map") may be called repeatedly.
+    /// GetKey fires every frame while Escape is held; C_Fade ignores the repeated f_Start calls.
     /// </summary>
     private void Update()
     {

@@ -265,11 +265,11 @@ public class C_Game6 : MonoBehaviour
             });
         };
 
-        // StopAllCoroutines cancels any running line on this component so the complaint does not
-        // overlap it, but it also stops any other coroutine started here, including pending swaps.
+        // The complaint comes only while input is ready, so no line, swap or praise is running
+        // when StopAllCoroutines clears this component's coroutines.
         _door.onMouseDown += delegate
         {
-            if (!_door.isActive)
+            if (!_door.isActive && C_GameManager.instance.isReady)
             {
                 StopAllCoroutines();
                 StartCoroutine(_persons[_currentPersID].f_SomethingIsMissing());

@@ -233,7 +233,7 @@ public class C_Game7 : MonoBehaviour
     }
     void Update()
     {
-        // GetKey is true on every frame the key is held, so f_Start can be called several times.
+        // GetKey is true on every frame the key is held; C_Fade ignores the repeated calls.
         if (Input.GetKey(KeyCode.Escape))
         {
             _fade.f_Start(C_Enums.Scenes.Map.ToString());

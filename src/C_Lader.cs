@@ -52,7 +52,7 @@ public class C_Lader : MonoBehaviour
             {
                 // With a factor of deltaTime × 50, the ladder covers most of the gap each frame.
                 // At 60 fps it moves about 83 % of the distance.
-                transform.position = Vector3.Lerp(transform.position, new Vector3(ray.origin.x, transform.localPosition.y, transform.localPosition.z), Time.deltaTime * 50);
+                transform.position = Vector3.Lerp(transform.position, new Vector3(ray.origin.x, transform.position.y, transform.position.z), Time.deltaTime * 50);
 
                 if(transform.position.x < _bound.left)
                 {
@@ -71,10 +71,9 @@ public class C_Lader : MonoBehaviour
     {
         if (isMoveble)
         {
-            // This is a one-sided check. Any position to the right of _targetX, or within _delta
-            // to its left, snaps the ladder. For example, with a target of 5 and _delta of 0.5, a
-            // drop at x = 4.6 snaps, but a drop at x = 4.4 does not.
-            if (_targetX - transform.position.x < _delta)
+            // A drop within _delta of _targetX on either side snaps the ladder. For example, with
+            // a target of 5 and _delta of 0.5, a drop at x = 4.6 or 5.4 snaps, but 4.4 does not.
+            if (Mathf.Abs(_targetX - transform.position.x) < _delta)
             {
                 // isMoveble is cleared before onPlace is raised, so the ladder can no longer be
                 // dragged once it snaps.

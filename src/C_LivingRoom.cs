@@ -62,7 +62,8 @@ public class C_LivingRoom : MonoBehaviour
 
         _gameParts[part]._persons[1].onStart += () =>
         {
-            if (C_GamePart.isEnd)
+            // isEnd is cleared below, before this runs at the person's Start, so the part tells.
+            if (part == 1)
             {
                 _gameParts[part]._persons[1].gameObject.GetComponent<C_Person>().f_PlayAnimation(C_Enums.Animations.idle);
             }

@@ -139,7 +139,9 @@ public class LevelTests
     public void Game6()
     {
         Play.Start("Game6");
-        Play.Do(@"wait 1.7
+        Play.Do(@"wait 0.2
+            click Door
+            wait 1.46
             click Paper
             wait 1.1
             click Paper
@@ -165,6 +167,7 @@ public class LevelTests
             send George f_EndAnimation");
         Finish();
         Assert.True(Play.Saw("sound Sounds/Fx/l6_key") && Play.Saw("sound Sounds/Fx/l6_door"));
+        Assert.True(Play.Saw("play peppaPlayer Voice/3lp_final_en/3lp_final_en/hp-59 volume 1"));
     }
 
     [Fact]
@@ -214,7 +217,9 @@ public class LevelTests
     {
         Play.Start("Game9");
         Play.Do(@"wait 1.6
-            drag Ladder 2 0
+            drag Ladder 3 0");
+        Assert.True(Host.Find<C_Lader>("Ladder").isMoveble);
+        Play.Do(@"drag Ladder 2 0
             wait 1.2
             click Ladder
             wait 0.6
@@ -307,10 +312,15 @@ public class LevelTests
             wait 0.5
             drag Broom 3 0
             wait 2.2
+            click Door
             send PeppaBroom f_EndAnimation
             wait 2.6
+            click Door
             click Door");
         Finish();
+        int goAhead = Host.Lines.IndexOf("play peppaPlayer Voice/3lp_final_en/3lp_final_en/hp-64 volume 1");
+        Assert.True(goAhead >= 0 && Host.Lines.IndexOf("sound Sounds/Fx/l12_door") > goAhead);
+        Assert.Equal(1, Play.Count("sound Sounds/Fx/l12_door"));
         Assert.True(Play.Saw("anim PeppaBroom play cobwebremove") && Play.Saw("sound Sounds/Fx/l12_web"));
     }
 

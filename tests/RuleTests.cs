@@ -107,6 +107,9 @@ public class RuleTests
     {
         Play.Start("Game7");
         Host.Key(KeyCode.Escape);
+        Host.Step();
+        Host.Key(KeyCode.Escape);
         Play.Until("Map", 2);
+        Assert.Equal(1, Play.Count("ad full-screen shown"));
     }
 }

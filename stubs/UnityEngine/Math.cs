@@ -199,6 +199,11 @@ namespace UnityEngine
         {
             return f < 0 ? 0 : f > 1 ? 1 : f;
         }
+
+        public static float Abs(float f)
+        {
+            return Math.Abs(f);
+        }
     }
 
     public static class Random
