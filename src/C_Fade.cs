@@ -31,8 +31,7 @@ public class C_Fade : MonoBehaviour
         // opaque loads immediately.
         while (transform.GetChild(0).GetComponent<UnityEngine.UI.Image>().color.a < 1)
         {
-            UnityEngine.UI.Image tmp = transform.GetChild(0).GetComponent<UnityEngine.UI.Image>();
-            tmp.color += new Color(0f, 0f, 0f, 1f / speed);
+            transform.GetChild(0).GetComponent<UnityEngine.UI.Image>().color += new Color(0f, 0f, 0f, 1f / speed);
             yield return new WaitForSeconds(0.01f);
         }
         if (inter)

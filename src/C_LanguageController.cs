@@ -134,13 +134,13 @@ public class C_LanguageController : MonoBehaviour
     public void f_ShowPanel()
     {
         // Both tweens run 0.3 s together, so the button shrinks while the panel grows.
-        DG.Tweening.ShortcutExtensions.DOScale(_currentLangButton.transform, Vector3.zero, 0.3f);
-        DG.Tweening.ShortcutExtensions.DOScale(_langPanel.transform, new Vector3(0.8f, 0.7f, 0), 0.3f);
+        _currentLangButton.transform.DOScale(Vector3.zero, 0.3f);
+        _langPanel.transform.DOScale(new Vector3(0.8f, 0.7f, 0), 0.3f);
     }
     public void f_HidePanel()
     {
-        DG.Tweening.ShortcutExtensions.DOScale(_langPanel.transform, Vector3.zero, 0.3f);
-        DG.Tweening.ShortcutExtensions.DOScale(_currentLangButton.transform, Vector3.one, 0.3f);
+        _langPanel.transform.DOScale(Vector3.zero, 0.3f);
+        _currentLangButton.transform.DOScale(Vector3.one, 0.3f);
     }
 
     /// <summary>

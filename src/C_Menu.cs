@@ -19,7 +19,7 @@ public class C_Menu : MonoBehaviour
     {
         GoogleAnalytics.Instance.LogScreen("Menu");
         ManagerGoogle.Instance.HideSmallBanner();
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         C_LanguageController.f_SetLang(C_LanguageController.f_GetLang2());
     }
 
