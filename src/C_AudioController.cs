@@ -176,7 +176,7 @@ public class C_AudioController : MonoBehaviour
         _commandPlayer.Play();
     }
 
-    public void f_PEppaWhatABeautifullToy()
+    public void f_PeppaWhatABeautifulToy()
     {
         _activePlayer = _peppaPlayer;
         _peppaPlayer.Stop();
@@ -290,7 +290,7 @@ public class C_AudioController : MonoBehaviour
         _peppaPlayer.Play();
     }
 
-    public void f_PeppaTakeStcik()
+    public void f_PeppaTakeStick()
     {
         _activePlayer = _peppaPlayer;
         _peppaPlayer.Stop();

@@ -136,7 +136,7 @@ public class C_Game1 : MonoBehaviour {
         };
         _persons[3].onStartTalk += () => {
             _persons[3].f_PlayAnimation(C_Enums.Animations.talkNorm);
-            C_AudioController.Instance.f_PeppaTakeStcik();
+            C_AudioController.Instance.f_PeppaTakeStick();
             f_ActiveOtherObj(3);
         };
         _persons[3].onEndTalk += () => {

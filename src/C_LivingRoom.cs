@@ -137,7 +137,7 @@ public class C_LivingRoom : MonoBehaviour
                 C_AudioController.Instance.f_OneDayPeppaAndGeorge();
                 yield return new WaitForSeconds(C_AudioController.Instance._activePlayer.clip.length);
             }
-            C_AudioController.Instance.f_PEppaWhatABeautifullToy();
+            C_AudioController.Instance.f_PeppaWhatABeautifulToy();
 
             StartCoroutine(_part._persons[0].f_Talk(() =>
             {
