@@ -277,7 +277,7 @@ public class C_Person : MonoBehaviour
     }
 
     /// <summary>
-    /// Same as f_Run's walk counterpart, but input is re-enabled on arrival. isReady is set before
+    /// Same as f_Walk, but input is re-enabled on arrival. isReady is set before
     /// onEndMove and b, so both run with input already allowed and may block it again.
     /// </summary>
     public void f_Run(Vector3 point, float duration, Action b = null)
